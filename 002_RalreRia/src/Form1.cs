@@ -155,7 +155,15 @@ namespace RalreRia
                             // The true argument overwrites existing files in the module folder;
                             // the bar then jumps to 99, is held for a tick, and is hidden by
                             // resetting to 0.
-                            ZipFile.ExtractToDirectory(sZipPath, sPath, true);
+                            using (ZipArchive zip = ZipFile.OpenRead(sZipPath))
+                                foreach (ZipArchiveEntry entry in zip.Entries.Where(x => x.Name != ""))
+                                {
+                                    string sDest = Path.GetFullPath(Path.Combine(sPath, entry.FullName));
+                                    if (!sDest.StartsWith(Path.GetFullPath(sPath) + Path.DirectorySeparatorChar))
+                                        throw new IOException("Entry is outside the module folder: " + entry.FullName);
+                                    Directory.CreateDirectory(Path.GetDirectoryName(sDest));
+                                    entry.ExtractToFile(sDest, true);
+                                }
                             _pbValue = 99;
                             Thread.Sleep(1000);
                             _pbValue = 0;
@@ -209,7 +217,7 @@ namespace RalreRia
                 {
                     WorkingDirectory = sModulePath,
                     UseShellExecute = true,
-                    FileName = sEXE,
+                    FileName = sPath2,
                     WindowStyle = ProcessWindowStyle.Normal
                 }
                     };
