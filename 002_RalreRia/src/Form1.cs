@@ -116,9 +116,10 @@ namespace RalreRia
 
             try
             {
-                for (int i = 0; i < this.dgvExtensions.Rows.Count; i++)
+                // This runs off the UI thread, so every use of the grid goes through Invoke.
+                for (int i = 0; i < (int)this.Invoke((Func<int>)(() => this.dgvExtensions.Rows.Count)); i++)
                 {
-                    string sCheck = Extensions.ToStr(this.dgvExtensions.Rows[i].Cells["Status"].Value);
+                    string sCheck = Extensions.ToStr(this.Invoke((Func<object>)(() => this.dgvExtensions.Rows[i].Cells["Status"].Value)));
                     if (sCheck == "Upgrading")
                     {
 
@@ -127,7 +128,7 @@ namespace RalreRia
                         _pbValue = 10;
                         Thread.Sleep(1000);
 
-                        DataGridViewButtonCell cell = this.dgvExtensions.Rows[i].Cells["Launch"] as DataGridViewButtonCell;
+                        DataGridViewButtonCell cell = this.Invoke((Func<object>)(() => this.dgvExtensions.Rows[i].Cells["Launch"])) as DataGridViewButtonCell;
                         ExtensionObject eo = cell.Tag as ExtensionObject;
                         string sPath = Logic.GetModulePath(eo.Name);
                         
@@ -168,7 +169,7 @@ namespace RalreRia
                             Thread.Sleep(1000);
                             _pbValue = 0;
 
-                            this.dgvExtensions.Rows[i].Cells["Status"].Value = "Installed";
+                            this.Invoke((Action)(() => this.dgvExtensions.Rows[i].Cells["Status"].Value = "Installed"));
                         }
                     }
                 }
@@ -211,7 +212,7 @@ namespace RalreRia
                     string sModulePath = Logic.GetModulePath(eo.Name);
                     string sEXE = eo.Name + ".EXE";
                     string sPath2 = Path.Combine(sModulePath, sEXE);
-                    Process proc = new Process
+                    using Process proc = new Process
                     {
                         StartInfo =
                 {
@@ -223,6 +224,10 @@ namespace RalreRia
                     };
                     proc.Start();
                 }
+            }
+            catch (Win32Exception ex)
+            {
+                MessageBox.Show("Unable to launch module. (" + ex.Message + ")");
             }
             catch (Exception)
             {

@@ -21,6 +21,7 @@ namespace RalreRia.Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), "RalreRiaTests-" + Guid.NewGuid().ToString("N"));
         public Form1 Form;
         public bool SawProgress;
+        public bool SawOffUiWrite;
 
         public AppFixture()
         {
@@ -48,6 +49,8 @@ namespace RalreRia.Tests
                 ApplicationConfiguration.Initialize();
                 Form = new Form1();
                 Form.Load += (s, e) => ready.Set();
+                Thread uiThread = Thread.CurrentThread;
+                Grid.CellValueChanged += (s, e) => SawOffUiWrite |= Thread.CurrentThread != uiThread;
                 Application.Run(Form);
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);

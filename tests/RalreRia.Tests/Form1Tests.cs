@@ -39,6 +39,7 @@ namespace RalreRia.Tests
                     r.Cells["Launch"] is DataGridViewButtonCell)).ToList());
             Assert.Equal(new[] { "Alpha|1.5|Installed|Launch|True", "Beta|1.4|Installed|Launch|True" }, rows);
             Assert.True(app.SawProgress);
+            Assert.False(app.SawOffUiWrite);
             Assert.Equal("new", File.ReadAllText(Path.Combine(sExt, "Beta", "docs", "b.txt")));
             Assert.True(File.Exists(Path.Combine(sExt, "Beta", "Beta.EXE")));
         }
