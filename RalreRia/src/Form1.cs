@@ -27,7 +27,7 @@ namespace RalreRia
             InitializeComponent();
 
 
-            // Change the value of the ProgressBar.
+            // Set the ProgressBar's maximum.
                this.progressBar1.Maximum = 100;
 
             _frmMain = this;
@@ -67,28 +67,28 @@ namespace RalreRia
             }
 
             List<ExtensionObject> pins = await BBPAPI.Interface.PinLogic.GetExtensions();
-            foreach (var grid in pins)
+            foreach (var eo in pins)
             {
                 // Any extension whose lowercased name contains this literal is left out of the
                 // grid, so it is never upgraded or launched from here.
-                if (!grid.Name.ToLower().Contains("jallanexrdp"))
+                if (!eo.Name.ToLower().Contains("jallanexrdp"))
                 {
                     int rowIndex = this.dgvExtensions.Rows.Add();
-                    this.dgvExtensions.Rows[rowIndex].Cells["ModuleName"].Value = grid.Name;
-                    this.dgvExtensions.Rows[rowIndex].Cells["Version"].Value = grid.Version;
-                    this.dgvExtensions.Rows[rowIndex].Cells["Updated"].Value = grid.Added;
+                    this.dgvExtensions.Rows[rowIndex].Cells["ModuleName"].Value = eo.Name;
+                    this.dgvExtensions.Rows[rowIndex].Cells["Version"].Value = eo.Version;
+                    this.dgvExtensions.Rows[rowIndex].Cells["Updated"].Value = eo.Added;
                 
                     // A row is "Installed" only when the SHA of the zip in its module folder
                     // equals the published Hash; any mismatch marks it "Upgrading", which queues
                     // it for the pass started below.
-                    string sAvailable = Logic.MatchesLocalDrive(grid) == true ? "Installed" : "Upgrading";
+                    string sAvailable = Logic.MatchesLocalDrive(eo) ? "Installed" : "Upgrading";
                     this.dgvExtensions.Rows[rowIndex].Cells["Status"].Value = sAvailable;
                 
 
 
                     var cell = new DataGridViewButtonCell();
                     cell.Value = "Launch";
-                    cell.Tag = grid;
+                    cell.Tag = eo;
                     this.dgvExtensions.Rows[rowIndex].Cells["Launch"] = cell;
 
 
@@ -98,8 +98,7 @@ namespace RalreRia
 
             // Started only after every row exists, because Upgrade walks the grid and acts on rows
             // whose Status is "Upgrading".
-            Thread t = new Thread(Upgrade);
-            t.Start();
+            new Thread(Upgrade).Start();
 
         }
 
@@ -119,8 +118,8 @@ namespace RalreRia
                 // This runs off the UI thread, so every use of the grid goes through Invoke.
                 for (int i = 0; i < (int)this.Invoke((Func<int>)(() => this.dgvExtensions.Rows.Count)); i++)
                 {
-                    string sCheck = Extensions.ToStr(this.Invoke((Func<object>)(() => this.dgvExtensions.Rows[i].Cells["Status"].Value)));
-                    if (sCheck == "Upgrading")
+                    string sStatus = Extensions.ToStr(this.Invoke((Func<object>)(() => this.dgvExtensions.Rows[i].Cells["Status"].Value)));
+                    if (sStatus == "Upgrading")
                     {
 
                         // A nonzero value makes the timer show the bar and count up from 10, once
@@ -136,11 +135,11 @@ namespace RalreRia
                         if (File.Exists(sZipPath))
                             File.Delete(sZipPath);
 
-                        bool fFileFixed = await BBPAPI.StorjIOReadOnly.StorjDownloadLg(eo.URL, sZipPath);
+                        bool fDownloaded = await BBPAPI.StorjIOReadOnly.StorjDownloadLg(eo.URL, sZipPath);
                         // A failed download only shows a message; a downloaded zip whose SHA
                         // differs from eo.Hash is deleted. Either way the row stays "Upgrading",
                         // so only a verified zip reaches extraction.
-                        if (!fFileFixed)
+                        if (!fDownloaded)
                         {
                             MessageBox.Show("Unable to upgrade module.  Please try again later.");
                         }
@@ -200,8 +199,8 @@ namespace RalreRia
                 DataGridViewCell c = this.dgvExtensions.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 if (c.Value == (object)"Launch")
                 {
-                    string sCheck = Extensions.ToStr(this.dgvExtensions.Rows[e.RowIndex].Cells["Status"].Value);
-                    if (sCheck == "Upgrading")
+                    string sStatus = Extensions.ToStr(this.dgvExtensions.Rows[e.RowIndex].Cells["Status"].Value);
+                    if (sStatus == "Upgrading")
                     {
                         MessageBox.Show("Please wait until the module is upgraded.");
                         return;
@@ -211,14 +210,14 @@ namespace RalreRia
                     ExtensionObject eo = (ExtensionObject)c.Tag;
                     string sModulePath = Logic.GetModulePath(eo.Name);
                     string sEXE = eo.Name + ".EXE";
-                    string sPath2 = Path.Combine(sModulePath, sEXE);
+                    string sEXEPath = Path.Combine(sModulePath, sEXE);
                     using Process proc = new Process
                     {
                         StartInfo =
                 {
                     WorkingDirectory = sModulePath,
                     UseShellExecute = true,
-                    FileName = sPath2,
+                    FileName = sEXEPath,
                     WindowStyle = ProcessWindowStyle.Normal
                 }
                     };

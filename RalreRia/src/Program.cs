@@ -3,7 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using RalreRia;
 namespace RalreRia
 {
     static class Program

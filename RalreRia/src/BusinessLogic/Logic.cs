@@ -34,7 +34,7 @@ namespace RalreRia.BusinessLogic
     {
         string sPath = GetModulePath(eo.Name);
         string sZipPath = Path.Combine(sPath, eo.Name + ".zip");
-        string sSha = BMSCommon.Common.GetShaOfFile(sZipPath);
+        string sSha = Common.GetShaOfFile(sZipPath);
         return sSha == eo.Hash;
     }
 }
